@@ -136,6 +136,7 @@ public static class MainScene
         foreach (string name in new[] { "Audio", "Video", "FOV", "Dificulty", "Bananas" })
         {
             Slider slider = Make(name, parent, -100, 200 - 60 * sliders.Count, 300, 30).AddComponent<Slider>();
+            slider.maxValue = 100;
             SliderTrack track = slider.gameObject.AddComponent<SliderTrack>();
             track.value = Label(name + "Value", slider.transform, 220, 0, "0", 80, 30);
             slider.onValueChanged.AddListener(value => track.SetValue());

@@ -143,6 +143,7 @@ public class JobTests
     {
         var player = new Player("7").BreakPlay().ThroughDoor().TurnTo("Fase4");
         GameObject key = Find("MazeKey");
+        Assert.Contains((Vector2)key.transform.localPosition, key.GetComponent<RandomSpawn>().SpawnPoints);
         Vector3 start = key.transform.position;
         player.Do("drag MazeKey Turn4");
         Assert.Equal(start, key.transform.position);
@@ -153,6 +154,7 @@ public class JobTests
         Assert.Equal("InventoryPanel", key.transform.parent.name);
         player.Do("drag MazeKey Turn4");
         Assert.Empty(Component<Inventory>().Itens);
+        Assert.Equal("MazeMenu", key.transform.parent.name);
         Assert.Equal(Find("Turn4").transform.position, key.transform.position);
         player.Do("right");
         Assert.Null(Find("InventoryPanel"));
@@ -225,7 +227,7 @@ public class JobTests
         for (int i = 0; i < 1000 && Text("CountDown").StartsWith("Connecting"); i++) player.Do("wait 0.02");
         Assert.Equal("3", Text("CountDown"));
         Assert.All(new[] { "Cpu1Name", "Cpu2Name", "Cpu3Name" }, name => Assert.DoesNotContain("..", Text(name).Trim() + "."));
-        player.Do("wait 3", "click You", "click You");
+        player.Do("wait 3", "click You");
         BoxMash you = Component<Multiplayer>().player;
         Assert.Contains(you.score, new[] { 1, 5, 10 });
         Assert.Equal(you.score.ToString(), Text("YouScore"));
@@ -241,6 +243,7 @@ public class JobTests
         for (int i = 0; i < 1000 && !Find("You").GetComponent<Button>().interactable; i++) player.Do("wait 0.02");
         player.Do("click You", "click You");
         GameObject coin = Find("You").transform.Cast<Transform>().Single(child => child.name.EndsWith("Coin(Clone)")).gameObject;
+        Assert.Equal(coin.name == "BronzeCoin(Clone)" ? 1 : coin.name == "SilverCoin(Clone)" ? 5 : 10, Component<Multiplayer>().player.score);
         float top = coin.transform.position.y;
         player.Do("wait 0.2");
         Assert.True(coin.transform.position.y < top);

@@ -28,7 +28,7 @@ public class RuleTests
         var player = new Player().BreakPlay().Do("click Options");
         SolutionController solutions = Component<SolutionController>();
         SolutionController.Solution first = solutions.solutions[0];
-        first.dificulty += 1;
+        first.dificulty = (first.dificulty + 1) % 101;
         player.Enter(first).Do("click Apply");
         Assert.Equal(0, solutions.SolutionsSolved);
         player.Enter(solutions.solutions[0]).Do("click Apply", "click Apply");

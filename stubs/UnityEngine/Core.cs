@@ -223,7 +223,9 @@ namespace UnityEngine
             routines.Clear();
             invokes.Clear();
             touching.Clear();
+            pointer.Clear();
             pressed = null;
+            pendingScene = null;
             EventSystem.current = null;
             activeScene = name;
             loading = true;
@@ -241,12 +243,7 @@ namespace UnityEngine
         /// <summary>Runs one frame of Time.deltaTime.</summary>
         public static void Frame()
         {
-            if (pendingScene != null)
-            {
-                string name = pendingScene;
-                pendingScene = null;
-                LoadScene(name, scenes[name]);
-            }
+            if (pendingScene != null) LoadScene(pendingScene, scenes[pendingScene]);
             frames++;
             Each("FixedUpdate");
             Physics();
@@ -259,17 +256,12 @@ namespace UnityEngine
             }
             foreach (var i in invokes.Where(i => now >= i.at - 0.000001).ToList())
             {
-                invokes.Remove(i);
-                if (!i.owner.gameObject.destroyed) Call(i.owner, Method(i.owner.GetType(), i.name));
+                if (invokes.Remove(i) && !i.owner.gameObject.destroyed) Call(i.owner, Method(i.owner.GetType(), i.name));
             }
-            foreach (Object o in destroyed.ToList())
+            foreach (GameObject g in destroyed.OfType<GameObject>().Where(g => !g.destroyed).ToList())
             {
-                if (o is Component c) c.gameObject.components.Remove(c);
-                else if (o is GameObject g && !g.destroyed)
-                {
-                    g.transform.Attach(null);
-                    Remove(g);
-                }
+                g.transform.Attach(null);
+                Remove(g);
             }
             destroyed.Clear();
         }

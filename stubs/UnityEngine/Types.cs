@@ -8,7 +8,11 @@ namespace UnityEngine
     public struct Vector2
     {
         public float x, y;
-        public Vector2(float x, float y) { this.x = x; this.y = y; }
+        public Vector2(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+        }
         public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 up => new Vector2(0, 1);
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
@@ -25,7 +29,12 @@ namespace UnityEngine
     public struct Vector3
     {
         public float x, y, z;
-        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+        public Vector3(float x, float y, float z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -41,7 +50,13 @@ namespace UnityEngine
     public struct Color
     {
         public float r, g, b, a;
-        public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public Color(float r, float g, float b, float a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
         public static Color white => new Color(1, 1, 1, 1);
         public static Color black => new Color(0, 0, 0, 1);
         public static Color green => new Color(0, 1, 0, 1);
@@ -50,7 +65,13 @@ namespace UnityEngine
     public struct Rect
     {
         public float x, y, width, height;
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(float x, float y, float width, float height)
+        {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
     }
 
     public static class Random
@@ -89,7 +110,10 @@ namespace UnityEngine
 
     public class Font : Object
     {
-        public Font(string name) { this.name = name; }
+        public Font(string name)
+        {
+            this.name = name;
+        }
     }
 
     /// <summary>A blank placeholder for art.</summary>
@@ -120,12 +144,17 @@ namespace UnityEngine
     public class WaitForSeconds
     {
         internal float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+        public WaitForSeconds(float seconds)
+        {
+            this.seconds = seconds;
+        }
     }
 
     /// <summary>Waits on game time, as the host has no other clock.</summary>
     public class WaitForSecondsRealtime : WaitForSeconds
     {
-        public WaitForSecondsRealtime(float seconds) : base(seconds) { }
+        public WaitForSecondsRealtime(float seconds) : base(seconds)
+        {
+        }
     }
 }

@@ -78,6 +78,8 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         float _value;
+        public float minValue = 0;
+        public float maxValue = 1;
         public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 
         public float value
@@ -85,8 +87,8 @@ namespace UnityEngine.UI
             get => _value;
             set
             {
-                _value = value;
-                onValueChanged.Invoke(value);
+                _value = Math.Clamp(value, minValue, maxValue);
+                onValueChanged.Invoke(_value);
             }
         }
     }
@@ -120,7 +122,9 @@ namespace UnityEngine.EventSystems
         public enum InputButton { Left, Right, Middle }
         public Vector2 position;
         public InputButton button;
-        public PointerEventData(EventSystem eventSystem) { }
+        public PointerEventData(EventSystem eventSystem)
+        {
+        }
     }
 
     public struct RaycastResult
