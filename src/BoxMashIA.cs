@@ -72,7 +72,7 @@ public class BoxMashIA : BoxMash
     public void StartRound()
     {
         playing = true;
-        StartCoroutine(Play());
+        StartCoroutine("Play");
     }
 
     IEnumerator Play()
@@ -117,14 +117,13 @@ public class BoxMashIA : BoxMash
     {
         score = 0;
         Score.text = score.ToString();
-        // Clearing playing makes Play exit after its current wait.
         playing = false;
-        StopCoroutine(Play());
+        StopCoroutine("Play");
     }
     
     public void Stop()
     {
         playing = false;
-        StopCoroutine(Play());      
+        StopCoroutine("Play");      
     }
 }

@@ -7,6 +7,7 @@ public class MessageSystem : MonoBehaviour
 {
     public GameObject MessageBoard;
     public int DefaultDuration = 3;
+    Coroutine fade;
     void Awake()
     {
         
@@ -19,7 +20,9 @@ public class MessageSystem : MonoBehaviour
     public void ShowMessage(string message, float duration = 5)
     {
         MessageBoard.GetComponentInChildren<Text>().text = message;
-        StartCoroutine(FadeIn(MessageBoard));
+        CancelInvoke("HideMessage");
+        if (fade != null) StopCoroutine(fade);
+        fade = StartCoroutine(FadeIn(MessageBoard));
         // Invoke is string-based, so renaming HideMessage would silently break the hide.
         Invoke("HideMessage", duration);
     }
@@ -27,13 +30,16 @@ public class MessageSystem : MonoBehaviour
     public void ShowMessageDefault(string message)
     {
         MessageBoard.GetComponentInChildren<Text>().text = message;
-        StartCoroutine(FadeIn(MessageBoard));
+        CancelInvoke("HideMessage");
+        if (fade != null) StopCoroutine(fade);
+        fade = StartCoroutine(FadeIn(MessageBoard));
         Invoke("HideMessage", DefaultDuration);
     }
 
     public void HideMessage()
     {
-        StartCoroutine(FadeOut(MessageBoard.gameObject));
+        StopCoroutine(fade);
+        fade = StartCoroutine(FadeOut(MessageBoard.gameObject));
     }
 
     public IEnumerator FadeOut(GameObject toFade)

@@ -72,8 +72,9 @@ public class JobTests
         string[] messages = { "First Solution Entered. Keep Going!", "Second Solution Entered. Just one more!", "Final Solution Entered. The Menu has been fixed!" };
         for (int i = 0; i < 3; i++)
         {
-            player.Enter(solutions.solutions[i]).Do("click Apply");
+            player.Enter(solutions.solutions[i]).Do("click Apply", "wait 2.5");
             Assert.Equal(messages[i], Text("MessageText"));
+            Assert.Equal(1, Find("MessageBoard").GetComponent<Image>().color.a, 0.01);
         }
         player.Do("click Return", "wait 0.02");
         Assert.NotSame(solutions, Component<SolutionController>());
@@ -234,6 +235,10 @@ public class JobTests
         player.Do("wait 10");
         Assert.Equal("O man, you finished last. Don't worry, I have a consolation prize in mind. I bet you like this. "
             + Component<SolutionController>().GetSolutionText(1), Text("PrizeMessage"));
+        string[] scores = { "Cpu1Score", "Cpu2Score", "Cpu3Score" };
+        string[] final = scores.Select(Text).ToArray();
+        player.Do("wait 1.5");
+        Assert.Equal(final, scores.Select(Text));
     }
 
     [Fact]

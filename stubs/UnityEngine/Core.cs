@@ -123,11 +123,13 @@ namespace UnityEngine
 
         public void StopCoroutine(string methodName) => Engine.routines.RemoveAll(c => c.owner == this && c.name == methodName);
 
-        public void StopCoroutine(IEnumerator routine) => Engine.routines.RemoveAll(c => c.owner == this && c.routine == routine);
+        public void StopCoroutine(Coroutine routine) => Engine.routines.Remove(routine);
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.now + time));
 
         public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
+
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.name == methodName);
     }
 
     public class Coroutine
