@@ -43,13 +43,13 @@ public class Ezam : Menus
 
     public void StartTeleporting()
     {      
-        teleportingDoor.gameObject.SetActive(true);
+        teleportingDoor.SetActive(true);
         Jump(false);      
     }
 
     public void HideTeleporting()
     {
-        teleportingDoor.gameObject.SetActive(false);
+        teleportingDoor.SetActive(false);
         // Only string-started coroutines can be stopped by name, so MakeJump has to be started
         // with its name as well.
         StopCoroutine("MakeJump");
@@ -150,7 +150,7 @@ public class Ezam : Menus
 
     public void MissClick()
     {
-        mainDoor.gameObject.SetActive(false);
+        mainDoor.SetActive(false);
         HideTeleporting();
         GetOutCat.SetActive(true);
         // Goes back to the main menu after GetOutTime seconds.

@@ -65,7 +65,7 @@ public class GameController : MonoBehaviour
         PlayerPrefs.SetString("Players", playerList);
         // A name that is not a number leaves seed at 0, so all such names give the same random
         // sequence.
-        int.TryParse(PlayerName.ToString(), out int seed);       
+        int.TryParse(PlayerName, out int seed);       
         Random.InitState(seed);
         // The input field is destroyed, so the name can be set only once.
         Destroy(input);

@@ -39,7 +39,7 @@ public class MessageSystem : MonoBehaviour
     public void HideMessage()
     {
         StopCoroutine(fade);
-        fade = StartCoroutine(FadeOut(MessageBoard.gameObject));
+        fade = StartCoroutine(FadeOut(MessageBoard));
     }
 
     public IEnumerator FadeOut(GameObject toFade)

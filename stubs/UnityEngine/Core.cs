@@ -65,7 +65,6 @@ namespace UnityEngine
         }
 
         public RectTransform transform => (RectTransform)components[0];
-        public GameObject gameObject => this;
         public bool activeInHierarchy => activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public T AddComponent<T>() where T : Component
