@@ -90,11 +90,6 @@ public class Inventory : MonoBehaviour
             ArrangeItens();
             return true;
         }
-        RectTransform rt = Panel.GetComponent<RectTransform>();
-        Rect rectInventory = rt.rect;       
-       
-        Vector3 mousePosition = Input.mousePosition;
-               
         // A hit on anything tagged Inventory keeps the item and snaps it back into its slot.
         if (GameController.ObjectOver("Inventory"))
         {

@@ -24,8 +24,7 @@ public class RandomSpawn : MonoBehaviour
     public void Spawn()
     {
         // The upper bound is excluded, so every index can be chosen. An empty list throws.
-        var Point = SpawnPoints[Random.Range(0, SpawnPoints.Count)];
-        transform.localPosition = Point;
+        transform.localPosition = SpawnPoints[Random.Range(0, SpawnPoints.Count)];
     }
 
     private void OnEnable()

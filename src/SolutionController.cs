@@ -92,12 +92,9 @@ public class SolutionController : MonoBehaviour
     /// </summary>
     public string GetSolutionText(int index)
     {
-        string text = "";
         var sol = solutions[index];
 
-        text += "A" + sol.audio + "-V" + sol.video + "-F" + sol.fov + "-D" + sol.dificulty;
-
-        return text;
+        return "A" + sol.audio + "-V" + sol.video + "-F" + sol.fov + "-D" + sol.dificulty;
     }
 
     public void ValidateSolution()
