@@ -84,7 +84,7 @@ public class Fly : Key
         transform.SetParent(MazeToFlee.transform);       
         transform.localPosition = positionToFlee;
         // Resets the scale, which may have been changed while it sat in the inventory panel.
-        transform.localScale = new Vector2(1, 1);
+        transform.localScale = Vector2.one;
     }
 
 }

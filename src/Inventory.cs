@@ -46,7 +46,7 @@ public class Inventory : MonoBehaviour
     /// </summary>
     public void ArrangeItens()
     {
-        Vector2 firstPosition = new Vector2(0,0);
+        Vector2 firstPosition = Vector2.zero;
         int position = 0;
         foreach (GameObject obj in Itens)
         {
